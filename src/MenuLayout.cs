@@ -33,11 +33,11 @@ public class MenuLayout : MonoBehaviour
         if (loc.Length > 0)
         {
             SubLabelText.text = loc;
+            // A sub label hidden by an earlier empty call is shown again.
+            SubLabelText.gameObject.SetActive(true);
         }
         else
         {
-            // Once hidden it is never reactivated here, so a later non-empty call leaves it
-            // inactive.
             SubLabelText.gameObject.SetActive(false);
         }
     }

@@ -241,7 +241,6 @@ public class SimpleButton : Button
     {
         base.OnSelect(eventData);
 
-        // ScaleMe has no body, so this tween only takes time and changes nothing.
         LeanTween.value(gameObject, ScaleMe, 1.0f, SelectedScale, 0.1f); //scale during 100ms to super flt
         SoundManager.Instance.PlayMenuSound("ButtonHighlight");
 
@@ -285,6 +284,7 @@ public class SimpleButton : Button
 
     private void ScaleMe(float factor)
     {
+        transform.localScale = Vector3.one * factor;
     }
 
     public void OnClick()
@@ -306,6 +306,7 @@ public class SimpleButton : Button
 
     public void GetUp(float delay)
     {
+        LeanTween.moveY(Rect, DefaultY, 0.4f).setDelay(delay).setOnComplete(OnGetUp);
     }
 
     private void OnGetUp()

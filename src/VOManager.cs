@@ -834,7 +834,7 @@ public class VOManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Alternative conjunctions are not consulted.
+	/// With alternative set, the alternative conjunction is tried first, then the normal one.
 	/// </summary>
 	public AudioClip GetConnectorClip(string gentelmanId, string voId, bool alternative)
 	{
@@ -849,10 +849,21 @@ public class VOManager : MonoBehaviour
 			return null;
 		}
 		string gentelmanVoPath = GetGentelmanVoPath(gentelmanId);
-		VO4Gentelmen[gentelmanId].Conjuctions.TryGetValue(voId, out value);
-		if (!value && LoadVoOnFly())
+		if (alternative)
 		{
-			value = Resources.Load<AudioClip>(gentelmanVoPath + "/Atoms/Conjuctions/Normal/" + voId);
+			VO4Gentelmen[gentelmanId].ConjuctionsAlternative.TryGetValue(voId, out value);
+			if (!value && LoadVoOnFly())
+			{
+				value = Resources.Load<AudioClip>(gentelmanVoPath + "/Atoms/Conjuctions/Alternative/" + voId);
+			}
+		}
+		if (!value)
+		{
+			VO4Gentelmen[gentelmanId].Conjuctions.TryGetValue(voId, out value);
+			if (!value && LoadVoOnFly())
+			{
+				value = Resources.Load<AudioClip>(gentelmanVoPath + "/Atoms/Conjuctions/Normal/" + voId);
+			}
 		}
 		return value;
 	}

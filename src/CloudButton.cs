@@ -1,0 +1,8 @@
+using UnityEngine.UI;
+
+/// <summary>
+/// The game's answer button.
+/// </summary>
+public class CloudButton : Button
+{
+}
