@@ -95,7 +95,7 @@ namespace UnityEngine
 				foreach (Component c in go.Components.ToArray())
 				{
 					if (value) UnityHost.Activate(c);
-					else if (c is Behaviour b && b.enabled && c.Awoken) UnityHost.Send(c, "OnDisable");
+					else UnityHost.Deactivate(c);
 				}
 			}
 		}
@@ -128,7 +128,7 @@ namespace UnityEngine
 
 		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
-			return Tree(includeInactive).Where(go => includeInactive || go.activeInHierarchy).SelectMany(go => go.Components.OfType<T>()).FirstOrDefault();
+			return Tree().Where(go => includeInactive || go.activeInHierarchy).SelectMany(go => go.Components.OfType<T>()).FirstOrDefault();
 		}
 
 		public T GetComponentInParent<T>()
@@ -142,13 +142,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>This object and its descendants, depth first.</summary>
-		internal IEnumerable<GameObject> Tree(bool includeInactive = true)
+		internal IEnumerable<GameObject> Tree()
 		{
 			yield return this;
 			foreach (Transform child in transform.m_Children.ToArray())
 			{
-				if (!includeInactive && !child.gameObject.activeSelf) continue;
-				foreach (GameObject go in child.gameObject.Tree(includeInactive)) yield return go;
+				foreach (GameObject go in child.gameObject.Tree()) yield return go;
 			}
 		}
 
@@ -178,12 +177,7 @@ namespace UnityEngine
 			if (Destroyed) return;
 			foreach (Transform child in transform.m_Children.ToArray()) child.gameObject.DestroyNow();
 			bool wasActive = activeInHierarchy;
-			foreach (Component c in Components.ToArray())
-			{
-				if (wasActive && c is Behaviour b && b.enabled && c.Awoken) UnityHost.Send(c, "OnDisable");
-				if (c.Awoken) UnityHost.Send(c, "OnDestroy");
-				c.Destroyed = true;
-			}
+			foreach (Component c in Components.ToArray()) c.Retire(wasActive);
 			transform.SetParent(null);
 			Destroyed = true;
 			UnityHost.Objects.Remove(this);
@@ -207,9 +201,15 @@ namespace UnityEngine
 		{
 			if (this is Transform) { m_GameObject.DestroyNow(); return; }
 			if (Destroyed) return;
-			if (this is Behaviour b && b.isActiveAndEnabled && Awoken) UnityHost.Send(this, "OnDisable");
-			if (Awoken) UnityHost.Send(this, "OnDestroy");
+			Retire(m_GameObject.activeInHierarchy);
 			m_GameObject.Components.Remove(this);
+		}
+
+		/// <summary>OnDisable if it was running, OnDestroy if it ever woke, then it counts as destroyed.</summary>
+		internal void Retire(bool wasActive)
+		{
+			if (wasActive) UnityHost.Deactivate(this);
+			if (Awoken) UnityHost.Send(this, "OnDestroy");
 			Destroyed = true;
 		}
 	}
@@ -348,6 +348,11 @@ namespace UnityEngine
 			if (c.Destroyed || !c.gameObject.activeInHierarchy) return;
 			if (!c.Awoken) { c.Awoken = true; Send(c, "Awake"); }
 			if (c is Behaviour b && b.isActiveAndEnabled) Send(c, "OnEnable");
+		}
+
+		internal static void Deactivate(Component c)
+		{
+			if (c is Behaviour b && b.enabled && c.Awoken) Send(c, "OnDisable");
 		}
 
 		/// <summary>Calls a script message by name, private ones included, as Unity does.</summary>
