@@ -40,7 +40,7 @@ public class OSGamePadUIObjectController : MonoBehaviour
 	private bool WasIni;
 	/// <summary>
 	/// Called from Awake, Start and UpdateState because the activator instance may not exist yet
-	/// during Awake; WasIni stops double registration.
+	/// during Awake; WasIni is set once it is found and stops double registration.
 	/// </summary>
 	void Ini()
 	{
@@ -53,7 +53,7 @@ public class OSGamePadUIObjectController : MonoBehaviour
 			{
 				GamePadObjectsActivator.GamePadUIObjectControllerList.Add(this);
 			}
-			WasIni = true;
+			WasIni = GamePadObjectsActivator;
 		}
 	}
 	

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Points an animated hand at a target control. Setup runs once per target, on the first Update or
 /// Awake where TargetRectTransform is set, and is redone only when ShowHand finds the hand image
-/// inactive.
+/// inactive or sliding out.
 /// </summary>
 public class ShortPointingHand : MonoBehaviour
 {
@@ -18,6 +18,7 @@ public class ShortPointingHand : MonoBehaviour
 
    
     private int LeanTweanID = -1;
+    private int HideTweanID = -1;
 
     public bool DoDestroy = false;
     public bool DoShow = false;
@@ -74,8 +75,8 @@ public class ShortPointingHand : MonoBehaviour
             }
             (transform as RectTransform).anchoredPosition = new Vector2(0.0f, 0.0f); //USE anchoredPosition!! wtF, rly?
 
-            // The slide-in starts only on a fresh setup. Its completion starts the endless
-            // ping-pong tween, whose id is kept so hide and destroy can cancel it.
+            // The slide-in starts only on a fresh setup. Its id, and once it completes that of the
+            // endless ping-pong tween it starts, is kept so hide and destroy can cancel them.
             if (!WasIni)
             {
                 //pointing hand image moves on the rect trf
@@ -83,12 +84,12 @@ public class ShortPointingHand : MonoBehaviour
 
                 // The hand slides in from Screen.width to 0, then bounces between 0 and this
                 // object's width, each leg taking BounceInterval seconds.
-                LeanTween.moveX(MyHandImage.transform as RectTransform, 0.0f, BounceInterval
+                LeanTweanID = LeanTween.moveX(MyHandImage.transform as RectTransform, 0.0f, BounceInterval
             ).setEase(LeanTweenType.easeInOutSine).setOnComplete(() =>
             {
                 LeanTweanID = LeanTween.moveX(MyHandImage.transform as RectTransform, (transform as RectTransform).sizeDelta.x, BounceInterval
             ).setEase(LeanTweenType.easeInOutSine).setLoopPingPong().id;
-            });
+            }).id;
 
             }
 
@@ -112,14 +113,22 @@ public class ShortPointingHand : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides nothing. It re-runs setup only if the hand image is inactive. Under digital navigation
-    /// it also selects the target, as a CloudButton when a SceneController exists, otherwise as a
-    /// plain Selectable.
+    /// Hides nothing. It re-runs setup only if the hand image is inactive or sliding out. Under
+    /// digital navigation it also selects the target, as a CloudButton when a SceneController
+    /// exists, otherwise as a plain Selectable.
     /// </summary>
     public void ShowHand(RectTransform target, bool flipX)
     {
         TargetRectTransform = target;
         FlipX = flipX;
+
+        // A slide-out still running is cancelled so its end cannot hide the hand again.
+        if (HideTweanID >= 0)
+        {
+            LeanTween.cancel(HideTweanID);
+            HideTweanID = -1;
+            MyHandImage.gameObject.SetActive(false);
+        }
 
         // Any running bounce is cancelled before re-setup, so two loops never drive the image at
         // once.
@@ -159,8 +168,8 @@ public class ShortPointingHand : MonoBehaviour
     }
 
     /// <summary>
-    /// With a bounce running, the hand slides out to Screen.width and is disabled when that ends.
-    /// Otherwise it is disabled at once.
+    /// With a slide-in or bounce running, the hand slides out to Screen.width and is disabled when
+    /// that ends. Otherwise it is disabled at once.
     /// </summary>
     public void HideHand()
     {
@@ -169,11 +178,12 @@ public class ShortPointingHand : MonoBehaviour
             LeanTween.cancel(LeanTweanID);
             LeanTweanID = -1;
 
-            LeanTween.moveX(MyHandImage.transform as RectTransform, Screen.width, BounceInterval
+            HideTweanID = LeanTween.moveX(MyHandImage.transform as RectTransform, Screen.width, BounceInterval
         ).setEase(LeanTweenType.easeInOutSine).setOnComplete(() =>
         {
+            HideTweanID = -1;
             MyHandImage.gameObject.SetActive(false);
-        });
+        }).id;
         }
         else
         {

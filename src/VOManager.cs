@@ -544,7 +544,7 @@ public class VOManager : MonoBehaviour
 
 	/// <summary>
 	/// Uses the bundled Resources folder if it exists in the project; otherwise looks for a
-	/// matching additional VO entry.
+	/// matching additional VO entry. Potter's own additional VO entry is used even over his folder.
 	/// </summary>
 	public string GetGentelmanVoPath(string gentelmanId)
 	{
@@ -560,7 +560,7 @@ public class VOManager : MonoBehaviour
 		}
 		foreach (GentelmenListManager.AdditionalVO additionalVO2 in GentelmenListManager.AdditionalVOList)
 		{
-			if (additionalVO2._VO_ID == "Potter")
+			if (additionalVO2._VO_ID == "Potter" && gentelmanId == "Potter")
 			{
 				return additionalVO2._Path;
 			}

@@ -41,6 +41,18 @@ public class GamePadHintTests : SceneTest
 	}
 
 	[Fact]
+	public void AHintThatAwakesBeforeTheActivatorRegistersOnItsNextStateChange()
+	{
+		Activator.gameObject.SetActive(false);
+		Begin();
+		Activator.gameObject.SetActive(true);
+		Hint.UpdateState(OSGamePadUIObjectController.SelectionState.Highlighted);
+		UseController(ControllerType.Joystick);
+		Frames(0.2f);
+		Assert.Equal((true, "BtnA_Highlighted"), (Hint.gameObject.activeSelf, Hint.GetComponent<Image>().sprite.name));
+	}
+
+	[Fact]
 	public void ShowsAPlayersHintOnlyToThatPlayer()
 	{
 		Hint.OnlyForPlayerIndex = 1;

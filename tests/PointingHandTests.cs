@@ -38,4 +38,34 @@ public class PointingHandTests : SceneTest
 		UnityHost.RunFrame(0.1f);
 		Assert.True(hand == null);
 	}
+
+	[Fact]
+	public void AHideDuringTheSlideInOrAShowDuringTheSlideOutLeavesOneTweenDrivingTheHand()
+	{
+		Add<OSInputController>("Input");
+		var first = Add<Button>("First", null, typeof(Image));
+		var second = Add<Button>("Second", null, typeof(Image));
+		var hand = Add<ShortPointingHand>("Hand", null, typeof(RectTransform));
+		hand.GetComponent<RectTransform>().sizeDelta = new Vector2(100f, 0f);
+		hand.MyHandImage = Add<Image>("HandImage", hand.transform);
+		Begin();
+		RectTransform image = hand.MyHandImage.rectTransform;
+
+		hand.ShowHand(first.GetComponent<RectTransform>(), false);
+		Frames(0.5f);
+		hand.HideHand();
+		hand.ShowHand(first.GetComponent<RectTransform>(), false);
+		Frames(1.5f);
+		hand.HideHand();
+		Frames(2f);
+		Assert.Equal((false, 1920f), (hand.MyHandImage.gameObject.activeSelf, image.anchoredPosition.x));
+
+		hand.ShowHand(second.GetComponent<RectTransform>(), false);
+		Frames(1.5f);
+		hand.HideHand();
+		Frames(0.5f);
+		hand.ShowHand(first.GetComponent<RectTransform>(), false);
+		Frames(1f);
+		Assert.Equal((true, first.transform, 0f), (hand.MyHandImage.gameObject.activeSelf, hand.transform.parent, image.anchoredPosition.x));
+	}
 }

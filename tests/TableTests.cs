@@ -1,3 +1,4 @@
+using System.Linq;
 using Google2u;
 using Xunit;
 
@@ -11,11 +12,15 @@ public class TableTests : SceneTest
 		Assert.Equal(("Chop Sue E.", "Chan", true, false, 1), (chop._Name, chop._VO_ID, chop._Locked, chop._Hidden, chop._ToUnlock));
 		IGoogle2uRow wizard = GentelmenList.Instance.GetGenRow("Wizard");
 		Assert.Equal(("Wizard", "The Greasy Wizard", "-1", 17), (wizard.GetStringData("VO_ID"), wizard[0], wizard.GetStringDataByIndex(16), wizard.Length));
+		Assert.Equal(("WIZARD", "WIZARD"), (wizard.GetStringData("Vulnerability"), wizard[9]));
+		Assert.Contains("{Vulnerability : WIZARD} ", wizard.ToString());
 
 		SceneListRow westWorld = SceneList.Instance.GetRow(SceneList.rowIds.WestWorld);
 		Assert.Same(westWorld, SceneList.Instance.GetRow("WestWorld"));
 		Assert.Equal(("Potter", "TRUE", 5, "westworld"), (westWorld._OwnerGentelmanID, westWorld._OwnerStartsIntro, westWorld._PortraitIndex, westWorld.GetStringData("UnitySceneName")));
 		Assert.Equal(("Marilyn", string.Empty), (SceneList.Instance.GetGenRow("Gym")[5], SceneList.Instance.GetGenRow(SceneList.rowIds.Gym).GetStringData("Owner")));
+		// Every stage's Unity scene is its id in lower case.
+		Assert.Equal(SceneList.Instance.rowNames.Select(name => name.ToLowerInvariant()), SceneList.Instance.Rows.Select(row => row._UnitySceneName));
 
 		var atom = new AtomsListRow("Gold", "", " gold ", "golds", "Object", "true", "Metal", "Western", "Gold Rush", "shiny||west|", "(5)", "", "", "", "1,000", "2");
 		Assert.Equal(("gold", -5, 1000, true), (atom._Text, atom._FinisherValue, atom._Count, atom._GiveToCloud));

@@ -118,8 +118,11 @@ public class VOManagerTests : SceneTest
 		GentelmenListManager.AdditionalVOList.Add(new GentelmenListManager.AdditionalVO { _VO_ID = "Wizard", _Path = Path.Combine(Folder, "WizardPack") });
 		Wav("WizardPack/Specials/HAHA/haha_01.wav", 0.1f);
 		Wav("WizardPack/Atoms/Objects/Objects/gold.wav", 0.2f);
+		GentelmenListManager.AdditionalVOList.Add(new GentelmenListManager.AdditionalVO { _VO_ID = "Potter", _Path = Path.Combine(Folder, "PotterPack") });
+		Wav("PotterPack/Specials/HAHA/potter_haha.wav", 0.1f);
+		Wav("Assets/Resources/VO/Marilyn/Specials/HAHA/Marilyn_Haha.wav", 0.1f);
 		VOManager vo = VOManager.Instance;
-		Assert.Equal("HAHA_01", vo.GetSpecialClip("Wizard", "HAHA").name);
+		Assert.Equal(("HAHA_01", "Marilyn_Haha"), (vo.GetSpecialClip("Wizard", "HAHA").name, vo.GetSpecialClip("Marilyn", "HAHA").name));
 		vo.Load("Wizard");
 		Assert.Equal(0.2f, vo.GetObjectClip("Wizard", "GOLD", false).length);
 		Assert.Contains("LoadClipsFromPath doesn't exist! " + Path.Combine(Folder, "WizardPack") + "/Specials/NAME", Errors);

@@ -121,7 +121,7 @@ namespace Google2u
 				strOut = _ComboDesc.ToString();
 				break;
 				case 8:
-				strOut = _Tags.ToString();
+				strOut = string.Join("|", _Tags);
 				break;
 				case 9:
 				strOut = _FinisherValue.ToString();
@@ -203,7 +203,7 @@ namespace Google2u
 				strOut = _ComboDesc.ToString();
 				break;
 				case 8:
-				strOut = _Tags.ToString();
+				strOut = string.Join("|", _Tags);
 				break;
 				case 9:
 				strOut = _FinisherValue.ToString();
@@ -242,7 +242,7 @@ namespace Google2u
 			strOut += "{" + "SubstanceGroup" + " : " + _SubstanceGroup.ToString() + "} ";
 			strOut += "{" + "FlavourGroup" + " : " + _FlavourGroup.ToString() + "} ";
 			strOut += "{" + "ComboDesc" + " : " + _ComboDesc.ToString() + "} ";
-			strOut += "{" + "Tags" + " : " + _Tags.ToString() + "} ";
+			strOut += "{" + "Tags" + " : " + string.Join("|", _Tags) + "} ";
 			strOut += "{" + "FinisherValue" + " : " + _FinisherValue.ToString() + "} ";
 			strOut += "{" + "FinisherAlternative" + " : " + _FinisherAlternative.ToString() + "} ";
 			strOut += "{" + "SceneRestricted" + " : " + _SceneRestricted.ToString() + "} ";

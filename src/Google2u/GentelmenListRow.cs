@@ -216,7 +216,7 @@ namespace Google2u
 					returnString = _Male.ToString();
 					break;
 				case 9 :
-					returnString = _Vulnerability.ToString();
+					returnString = string.Join("|", _Vulnerability);
 					break;
 				case 10 :
 					returnString = _VulnerabilityDesc.ToString();
@@ -307,7 +307,7 @@ namespace Google2u
 							returnString = _Male.ToString();
 							break;
 						case 9 :
-							returnString = _Vulnerability.ToString();
+							returnString = string.Join("|", _Vulnerability);
 							break;
 						case 10 :
 							returnString = _VulnerabilityDesc.ToString();
@@ -348,7 +348,7 @@ namespace Google2u
 			returnString += "{PortaitOffsetX : " + _PortaitOffsetX.ToString()+"} ";
 			returnString += "{PortaitOffsetY : " + _PortaitOffsetY.ToString()+"} ";
 			returnString += "{Male : " + _Male.ToString()+"} ";
-			returnString += "{Vulnerability : " + _Vulnerability.ToString()+"} ";
+			returnString += "{Vulnerability : " + string.Join("|", _Vulnerability)+"} ";
 			returnString += "{VulnerabilityDesc : " + _VulnerabilityDesc.ToString()+"} ";
 			returnString += "{VulnerabilityDescShort : " + _VulnerabilityDescShort.ToString()+"} ";
 			returnString += "{Bio : " + _Bio.ToString()+"} ";

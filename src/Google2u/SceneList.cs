@@ -41,7 +41,7 @@ namespace Google2u
 			Rows.Add(new SceneListRow("HobbitCave", "One To Fool Them All", "hobbitcave", "2", "1", "Cave full of juicy hobbits.", "Wizard", "FALSE", "FALSE", "FALSE", "0"));
 			Rows.Add(new SceneListRow("WestWorld", "The Good, The Bad and Your Momma", "westworld", "5", "1", "Wild West only for real men.", "Potter", "TRUE", "FALSE", "FALSE", "0"));
 			Rows.Add(new SceneListRow("NursingHome", "A Wrinkle In Time", "nursinghome", "4", "1", "Nursing home for old celebrities. It has a red carpet!", "Marilyn", "TRUE", "FALSE", "FALSE", "0"));
-			Rows.Add(new SceneListRow("GreenScreen", "Coming Soon This Summer 5: The Spinoff", "greensscreen", "1", "1", "Green Screen with \"action film\" images displayed on it", "Wisecrack", "TRUE", "TRUE", "FALSE", "4"));
+			Rows.Add(new SceneListRow("GreenScreen", "Coming Soon This Summer 5: The Spinoff", "greenscreen", "1", "1", "Green Screen with \"action film\" images displayed on it", "Wisecrack", "TRUE", "TRUE", "FALSE", "4"));
 			Rows.Add(new SceneListRow("Asia", "Kung Fu's Coming To Dinner", "asia", "0", "1", "Wuxia film location", "Chop", "FALSE", "TRUE", "FALSE", "2"));
 			Rows.Add(new SceneListRow("Money", "The Fool of Wall Street", "money", "3", "1", "Money for nothing", "Fork", "TRUE", "FALSE", "TRUE", "6"));
 			Rows.Add(new SceneListRow("WhiteHouse", "The Oval Orifice", "whitehouse", "3", "1", "Outside of the White House", "Morningwood", "RANDOM", "TRUE", "TRUE", "-1"));
