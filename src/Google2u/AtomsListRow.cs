@@ -21,7 +21,7 @@ namespace Google2u
 		public string _GentlemanRestricted;
 		public int _Count;
 		public string _SinceMatchVersion;
-		private static Dictionary<string, int> mk;
+		private static Dictionary<string, int> ColumnIndexes;
 		
 		public AtomsListRow(string __ID, string __OwnedPredicateID, string __Text, string __TextPlural, string __Type, string __GiveToCloud, string __SubstanceGroup, string __FlavourGroup, string __ComboDesc, string __Tags, string __FinisherValue, string __FinisherAlternative, string __SceneRestricted, string __GentlemanRestricted, string __Count, string __SinceMatchVersion)
 		{
@@ -78,7 +78,7 @@ namespace Google2u
 		}
 		
 		/// <summary>
-		/// Must equal the number of cases in both lookups and the number of keys in mk (0 to 14).
+		/// Must equal the number of cases in both lookups and of keys in ColumnIndexes (0 to 14).
 		/// </summary>
 		public int Length
 		{
@@ -154,7 +154,7 @@ namespace Google2u
 			
 			// The name-to-index map is static, so it is built on first use and shared by every
 			// row. Keys match case-sensitively.
-			if (mk == null)
+			if (ColumnIndexes == null)
 			{
 				Dictionary<string, int> keys = new Dictionary<string, int>(15);
 				keys.Add("OwnedPredicateID", 0);
@@ -172,11 +172,11 @@ namespace Google2u
 				keys.Add("GentlemanRestricted", 12);
 				keys.Add("Count", 13);
 				keys.Add("SinceMatchVersion", 14);
-				mk = keys;
+				ColumnIndexes = keys;
 			}
 			
 			// Unknown column names map to -1, which matches no case and yields an empty string.
-			switch (mk.TryGetValue(colID, out int val) ? val : -1)
+			switch (ColumnIndexes.TryGetValue(colID, out int val) ? val : -1)
 			{			
 				case 0:
 				strOut = _OwnedPredicateID.ToString();

@@ -38,7 +38,7 @@ namespace Google2u
 		/// Column-name to column-index map. It is shared by all rows and built on the first
 		/// GetStringData call.
 		/// </summary>
-		private static Dictionary<string,int> ml;
+		private static Dictionary<string,int> ColumnIndexes;
 
 		/// <summary>
 		/// The first argument is the row id. It is not stored on the row; the owning table locates
@@ -157,8 +157,8 @@ namespace Google2u
 		}
 
 		/// <summary>
-		/// Must equal the number of indexed columns: 0 to 16 in GetStringDataByIndex and in the ml
-		/// map.
+		/// Must equal the number of indexed columns: 0 to 16 in GetStringDataByIndex and in
+		/// ColumnIndexes.
 		/// </summary>
 		public int Length
 		{
@@ -251,31 +251,31 @@ namespace Google2u
 		{
 			string returnString = string.Empty;
 			if (colID != null){
-				// The map is fully filled in a local variable before it is published to ml.
+				// The map is fully filled in a local variable before it is published to ColumnIndexes.
 				// Another caller therefore sees either null or the complete map.
-				if (ml == null) {
-					Dictionary<string,int> tempml = new Dictionary<string,int>(17);
-					tempml.Add("Name", 0);
-					tempml.Add("Spritesheet", 1);
-					tempml.Add("SpritesheetOffsetX", 2);
-					tempml.Add("SpritesheetOffsetY", 3);
-					tempml.Add("VO_ID", 4);
-					tempml.Add("AnimationScheme", 5);
-					tempml.Add("PortaitOffsetX", 6);
-					tempml.Add("PortaitOffsetY", 7);
-					tempml.Add("Male", 8);
-					tempml.Add("Vulnerability", 9);
-					tempml.Add("VulnerabilityDesc", 10);
-					tempml.Add("VulnerabilityDescShort", 11);
-					tempml.Add("Bio", 12);
-					tempml.Add("Locked", 13);
-					tempml.Add("Hidden", 14);
-					tempml.Add("ToUnlock", 15);
-					tempml.Add("MultiUnlock", 16);
-					ml = tempml;
+				if (ColumnIndexes == null) {
+					Dictionary<string,int> keys = new Dictionary<string,int>(17);
+					keys.Add("Name", 0);
+					keys.Add("Spritesheet", 1);
+					keys.Add("SpritesheetOffsetX", 2);
+					keys.Add("SpritesheetOffsetY", 3);
+					keys.Add("VO_ID", 4);
+					keys.Add("AnimationScheme", 5);
+					keys.Add("PortaitOffsetX", 6);
+					keys.Add("PortaitOffsetY", 7);
+					keys.Add("Male", 8);
+					keys.Add("Vulnerability", 9);
+					keys.Add("VulnerabilityDesc", 10);
+					keys.Add("VulnerabilityDescShort", 11);
+					keys.Add("Bio", 12);
+					keys.Add("Locked", 13);
+					keys.Add("Hidden", 14);
+					keys.Add("ToUnlock", 15);
+					keys.Add("MultiUnlock", 16);
+					ColumnIndexes = keys;
 				}
 				int returnInt = -1;
- 				if (ml.TryGetValue(colID, out returnInt)) 
+ 				if (ColumnIndexes.TryGetValue(colID, out returnInt)) 
 				{
                     switch(returnInt)
 					{

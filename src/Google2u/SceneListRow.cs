@@ -30,7 +30,7 @@ namespace Google2u
 		public bool _Locked;
 		public bool _Hidden;
 		public int _ToUnlock;
-		private static Dictionary<string,int> mm;
+		private static Dictionary<string,int> ColumnIndexes;
 
 		/// <summary>
 		/// As in the character rows, the leading id argument is not stored. The row's position in
@@ -92,7 +92,7 @@ namespace Google2u
 		}
 
 		/// <summary>
-		/// Must equal the number of columns: indices 0 to 9 in both switches and in the mm map.
+		/// Must equal the number of columns: indices 0 to 9 in both switches and in ColumnIndexes.
 		/// </summary>
 		public int Length
 		{
@@ -159,24 +159,24 @@ namespace Google2u
 		{
 			string returnString = string.Empty;
 			if (colID != null){
-				// The map is built completely before it is assigned to mm, so a reader never sees
+				// The map is built completely before it is assigned to ColumnIndexes, so a reader never sees
 				// a half-filled map.
-				if (mm == null) {
-					Dictionary<string,int> tempmm = new Dictionary<string,int>(10);
-					tempmm.Add("Name", 0);
-					tempmm.Add("UnitySceneName", 1);
-					tempmm.Add("PortraitIndex", 2);
-					tempmm.Add("GentelmanToStartIndex", 3);
-					tempmm.Add("Info", 4);
-					tempmm.Add("OwnerGentelmanID", 5);
-					tempmm.Add("OwnerStartsIntro", 6);
-					tempmm.Add("Locked", 7);
-					tempmm.Add("Hidden", 8);
-					tempmm.Add("ToUnlock", 9);
-					mm = tempmm;
+				if (ColumnIndexes == null) {
+					Dictionary<string,int> keys = new Dictionary<string,int>(10);
+					keys.Add("Name", 0);
+					keys.Add("UnitySceneName", 1);
+					keys.Add("PortraitIndex", 2);
+					keys.Add("GentelmanToStartIndex", 3);
+					keys.Add("Info", 4);
+					keys.Add("OwnerGentelmanID", 5);
+					keys.Add("OwnerStartsIntro", 6);
+					keys.Add("Locked", 7);
+					keys.Add("Hidden", 8);
+					keys.Add("ToUnlock", 9);
+					ColumnIndexes = keys;
 				}
 				int returnInt = -1;
- 				if (mm.TryGetValue(colID, out returnInt)) 
+ 				if (ColumnIndexes.TryGetValue(colID, out returnInt)) 
 				{
                     switch(returnInt)
 					{
