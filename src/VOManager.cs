@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -84,29 +83,28 @@ public class VOManager : MonoBehaviour
 						FileInfo[] files = directoryInfo.GetFiles();
 						if (files != null)
 						{
-							FileInfo[] array = files;
-							foreach (FileInfo fileInfo in array)
+							foreach (FileInfo fileInfo in files)
 							{
 								if (fileInfo != null && fileInfo.Extension.ToLower() == ".wav")
 								{
-									string text = fileInfo.FullName.Replace("\\", "/");
-									string text2 = "file://";
+									string filePath = fileInfo.FullName.Replace("\\", "/");
+									string urlPrefix = "file://";
 									// Windows needs three slashes before a drive-letter path;
 									// elsewhere the absolute path already begins with "/" and two
 									// slashes are enough.
 									if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsPlayer)
 									{
-										text2 = "file:///";
+										urlPrefix = "file:///";
 									}
-									WWW wWW = new WWW(text2 + text);
+									WWW www = new WWW(urlPrefix + filePath);
 									// Busy-waits on the main thread until the file is read, so
 									// each clip loads synchronously and the frame stalls for the
 									// whole folder.
-									while (!wWW.isDone)
+									while (!www.isDone)
 									{
 									}
-									AudioClip audioClip = wWW.GetAudioClip(false, false);
-									if ((bool)audioClip)
+									AudioClip audioClip = www.GetAudioClip(false, false);
+									if (audioClip)
 									{
 										// Strips the extension and upper-cases the name, e.g.
 										// "haha_01.wav" becomes "HAHA_01", which is the key the
@@ -114,11 +112,11 @@ public class VOManager : MonoBehaviour
 										audioClip.name = fileInfo.Name.Replace(fileInfo.Extension, string.Empty).ToUpper();
 										list.Add(audioClip);
 									}
-									if ((bool)wWW.assetBundle)
+									if (www.assetBundle)
 									{
-										wWW.assetBundle.Unload(false);
+										www.assetBundle.Unload(false);
 									}
-									wWW.Dispose();
+									www.Dispose();
 								}
 							}
 						}
@@ -126,7 +124,7 @@ public class VOManager : MonoBehaviour
 				}
 				return list.ToArray();
 			}
-			return Enumerable.ToArray(Enumerable.Cast<AudioClip>((IEnumerable)Resources.LoadAll(path, typeof(AudioClip))));
+			return Resources.LoadAll(path, typeof(AudioClip)).Cast<AudioClip>().ToArray();
 		}
 
 		/// <summary>
@@ -144,69 +142,69 @@ public class VOManager : MonoBehaviour
 				Specials[key].Clear();
 			}
 			Specials.Clear();
-			foreach (string key2 in Objects.Keys)
+			foreach (string key in Objects.Keys)
 			{
-				Objects[key2].UnloadAudioData();
+				Objects[key].UnloadAudioData();
 			}
 			Objects.Clear();
-			foreach (string key3 in Subjects.Keys)
+			foreach (string key in Subjects.Keys)
 			{
-				Subjects[key3].UnloadAudioData();
+				Subjects[key].UnloadAudioData();
 			}
 			Subjects.Clear();
-			foreach (string key4 in PredicatesSingle.Keys)
+			foreach (string key in PredicatesSingle.Keys)
 			{
-				PredicatesSingle[key4].UnloadAudioData();
+				PredicatesSingle[key].UnloadAudioData();
 			}
 			PredicatesSingle.Clear();
-			foreach (string key5 in PredicatesPlural.Keys)
+			foreach (string key in PredicatesPlural.Keys)
 			{
-				PredicatesPlural[key5].UnloadAudioData();
+				PredicatesPlural[key].UnloadAudioData();
 			}
 			PredicatesPlural.Clear();
-			foreach (string key6 in VerbphrasesSingle.Keys)
+			foreach (string key in VerbphrasesSingle.Keys)
 			{
-				VerbphrasesSingle[key6].UnloadAudioData();
+				VerbphrasesSingle[key].UnloadAudioData();
 			}
 			VerbphrasesSingle.Clear();
-			foreach (string key7 in VerbphrasesSingleAlternative.Keys)
+			foreach (string key in VerbphrasesSingleAlternative.Keys)
 			{
-				VerbphrasesSingleAlternative[key7].UnloadAudioData();
+				VerbphrasesSingleAlternative[key].UnloadAudioData();
 			}
 			VerbphrasesSingleAlternative.Clear();
-			foreach (string key8 in VerbphrasesPlural.Keys)
+			foreach (string key in VerbphrasesPlural.Keys)
 			{
-				VerbphrasesPlural[key8].UnloadAudioData();
+				VerbphrasesPlural[key].UnloadAudioData();
 			}
 			VerbphrasesPlural.Clear();
-			foreach (string key9 in VerbphrasesPluralAlternative.Keys)
+			foreach (string key in VerbphrasesPluralAlternative.Keys)
 			{
-				VerbphrasesPluralAlternative[key9].UnloadAudioData();
+				VerbphrasesPluralAlternative[key].UnloadAudioData();
 			}
 			VerbphrasesPluralAlternative.Clear();
-			foreach (string key10 in Finishers.Keys)
+			foreach (string key in Finishers.Keys)
 			{
-				Finishers[key10].UnloadAudioData();
+				Finishers[key].UnloadAudioData();
 			}
 			Finishers.Clear();
-			foreach (string key11 in FinishersAlternative.Keys)
+			foreach (string key in FinishersAlternative.Keys)
 			{
-				FinishersAlternative[key11].UnloadAudioData();
+				FinishersAlternative[key].UnloadAudioData();
 			}
 			FinishersAlternative.Clear();
-			foreach (string key12 in Conjuctions.Keys)
+			foreach (string key in Conjuctions.Keys)
 			{
-				Conjuctions[key12].UnloadAudioData();
+				Conjuctions[key].UnloadAudioData();
 			}
 			Conjuctions.Clear();
-			foreach (string key13 in ConjuctionsAlternative.Keys)
+			foreach (string key in ConjuctionsAlternative.Keys)
 			{
-				ConjuctionsAlternative[key13].UnloadAudioData();
+				ConjuctionsAlternative[key].UnloadAudioData();
 			}
 			ConjuctionsAlternative.Clear();
-			foreach (string key14 in IntrosOutros.Keys)
+			foreach (string key in IntrosOutros.Keys)
 			{
-				IntrosOutros[key14].UnloadAudioData();
+				IntrosOutros[key].UnloadAudioData();
 			}
 			IntrosOutros.Clear();
 			// Reset passes false and runs UnloadUnusedAssets once after all characters, instead of
@@ -233,8 +231,8 @@ public class VOManager : MonoBehaviour
 			}
 			if (!VOManager.Instance.LoadVoOnFly())
 			{
-				AudioClip[] array = LoadClipsFromPath(path + "/Objects/Objects");
-				foreach (AudioClip audioClip in array)
+				AudioClip[] clips = LoadClipsFromPath(path + "/Objects/Objects");
+				foreach (AudioClip audioClip in clips)
 				{
 					if (GameSettings.Instance.ShowLoadResourceLogs)
 					{
@@ -245,106 +243,106 @@ public class VOManager : MonoBehaviour
 					Objects.Add(audioClip.name, audioClip);
 					Subjects.Add(audioClip.name, audioClip);
 				}
-				array = LoadClipsFromPath(path + "/Objects/Subjects");
-				foreach (AudioClip audioClip2 in array)
+				clips = LoadClipsFromPath(path + "/Objects/Subjects");
+				foreach (AudioClip audioClip in clips)
 				{
 					if (GameSettings.Instance.ShowLoadResourceLogs)
 					{
-						MonoBehaviour.print("LOADED SUBJECT RESOURCE: " + audioClip2.name);
+						MonoBehaviour.print("LOADED SUBJECT RESOURCE: " + audioClip.name);
 					}
 					// Indexer assignment lets a dedicated subject recording replace the object
 					// clip that shares its name.
-					Subjects[audioClip2.name] = audioClip2;
+					Subjects[audioClip.name] = audioClip;
 				}
-				array = LoadClipsFromPath(path + "/Predicates/Single");
-				foreach (AudioClip audioClip3 in array)
+				clips = LoadClipsFromPath(path + "/Predicates/Single");
+				foreach (AudioClip audioClip in clips)
 				{
 					if (GameSettings.Instance.ShowLoadResourceLogs)
 					{
-						MonoBehaviour.print("LOADED PREDICATE SINGLE RESOURCE: " + audioClip3.name);
+						MonoBehaviour.print("LOADED PREDICATE SINGLE RESOURCE: " + audioClip.name);
 					}
-					PredicatesSingle[audioClip3.name] = audioClip3;
+					PredicatesSingle[audioClip.name] = audioClip;
 				}
-				array = LoadClipsFromPath(path + "/Predicates/Plural");
-				foreach (AudioClip audioClip4 in array)
+				clips = LoadClipsFromPath(path + "/Predicates/Plural");
+				foreach (AudioClip audioClip in clips)
 				{
 					if (GameSettings.Instance.ShowLoadResourceLogs)
 					{
-						MonoBehaviour.print("LOADED PREDICATE PLURAL RESOURCE: " + audioClip4.name);
+						MonoBehaviour.print("LOADED PREDICATE PLURAL RESOURCE: " + audioClip.name);
 					}
-					PredicatesPlural[audioClip4.name] = audioClip4;
+					PredicatesPlural[audioClip.name] = audioClip;
 				}
-				array = LoadClipsFromPath(path + "/Verbphrases/Single/Normal");
-				foreach (AudioClip audioClip5 in array)
+				clips = LoadClipsFromPath(path + "/Verbphrases/Single/Normal");
+				foreach (AudioClip audioClip in clips)
 				{
 					if (GameSettings.Instance.ShowLoadResourceLogs)
 					{
-						MonoBehaviour.print("LOADED VERBPHRASE SINGLE RESOURCE: " + audioClip5.name);
+						MonoBehaviour.print("LOADED VERBPHRASE SINGLE RESOURCE: " + audioClip.name);
 					}
-					VerbphrasesSingle[audioClip5.name] = audioClip5;
+					VerbphrasesSingle[audioClip.name] = audioClip;
 				}
-				array = LoadClipsFromPath(path + "/Verbphrases/Single/Alternative");
-				foreach (AudioClip audioClip6 in array)
+				clips = LoadClipsFromPath(path + "/Verbphrases/Single/Alternative");
+				foreach (AudioClip audioClip in clips)
 				{
 					if (GameSettings.Instance.ShowLoadResourceLogs)
 					{
-						MonoBehaviour.print("LOADED VERBPHRASE SINGLE ALTERNATIVE RESOURCE: " + audioClip6.name);
+						MonoBehaviour.print("LOADED VERBPHRASE SINGLE ALTERNATIVE RESOURCE: " + audioClip.name);
 					}
-					VerbphrasesSingleAlternative[audioClip6.name] = audioClip6;
+					VerbphrasesSingleAlternative[audioClip.name] = audioClip;
 				}
-				array = LoadClipsFromPath(path + "/Verbphrases/Plural/Normal");
-				foreach (AudioClip audioClip7 in array)
+				clips = LoadClipsFromPath(path + "/Verbphrases/Plural/Normal");
+				foreach (AudioClip audioClip in clips)
 				{
 					if (GameSettings.Instance.ShowLoadResourceLogs)
 					{
-						MonoBehaviour.print("LOADED VERBPHRASE PLURAL RESOURCE: " + audioClip7.name);
+						MonoBehaviour.print("LOADED VERBPHRASE PLURAL RESOURCE: " + audioClip.name);
 					}
-					VerbphrasesPlural[audioClip7.name] = audioClip7;
+					VerbphrasesPlural[audioClip.name] = audioClip;
 				}
-				array = LoadClipsFromPath(path + "/Verbphrases/Plural/Alternative");
-				foreach (AudioClip audioClip8 in array)
+				clips = LoadClipsFromPath(path + "/Verbphrases/Plural/Alternative");
+				foreach (AudioClip audioClip in clips)
 				{
 					if (GameSettings.Instance.ShowLoadResourceLogs)
 					{
-						MonoBehaviour.print("LOADED VERBPHRASE PLURAL ALTERNATIVE RESOURCE: " + audioClip8.name);
+						MonoBehaviour.print("LOADED VERBPHRASE PLURAL ALTERNATIVE RESOURCE: " + audioClip.name);
 					}
-					VerbphrasesPluralAlternative[audioClip8.name] = audioClip8;
+					VerbphrasesPluralAlternative[audioClip.name] = audioClip;
 				}
-				array = LoadClipsFromPath(path + "/Finishers/Normal");
-				foreach (AudioClip audioClip9 in array)
+				clips = LoadClipsFromPath(path + "/Finishers/Normal");
+				foreach (AudioClip audioClip in clips)
 				{
 					if (GameSettings.Instance.ShowLoadResourceLogs)
 					{
-						MonoBehaviour.print("LOADED FINISHER RESOURCE: " + audioClip9.name);
+						MonoBehaviour.print("LOADED FINISHER RESOURCE: " + audioClip.name);
 					}
-					Finishers[audioClip9.name] = audioClip9;
+					Finishers[audioClip.name] = audioClip;
 				}
-				array = LoadClipsFromPath(path + "/Finishers/Alternative");
-				foreach (AudioClip audioClip10 in array)
+				clips = LoadClipsFromPath(path + "/Finishers/Alternative");
+				foreach (AudioClip audioClip in clips)
 				{
 					if (GameSettings.Instance.ShowLoadResourceLogs)
 					{
-						MonoBehaviour.print("LOADED FINISHER ALTERNATIVE RESOURCE: " + audioClip10.name);
+						MonoBehaviour.print("LOADED FINISHER ALTERNATIVE RESOURCE: " + audioClip.name);
 					}
-					FinishersAlternative[audioClip10.name] = audioClip10;
+					FinishersAlternative[audioClip.name] = audioClip;
 				}
-				array = LoadClipsFromPath(path + "/Conjuctions/Normal");
-				foreach (AudioClip audioClip11 in array)
+				clips = LoadClipsFromPath(path + "/Conjuctions/Normal");
+				foreach (AudioClip audioClip in clips)
 				{
 					if (GameSettings.Instance.ShowLoadResourceLogs)
 					{
-						MonoBehaviour.print("LOADED CONJUCTION RESOURCE: " + audioClip11.name);
+						MonoBehaviour.print("LOADED CONJUCTION RESOURCE: " + audioClip.name);
 					}
-					Conjuctions[audioClip11.name] = audioClip11;
+					Conjuctions[audioClip.name] = audioClip;
 				}
-				array = LoadClipsFromPath(path + "/Conjuctions/Alternative");
-				foreach (AudioClip audioClip12 in array)
+				clips = LoadClipsFromPath(path + "/Conjuctions/Alternative");
+				foreach (AudioClip audioClip in clips)
 				{
 					if (GameSettings.Instance.ShowLoadResourceLogs)
 					{
-						MonoBehaviour.print("LOADED CONJUCTION ALTERNATIVE RESOURCE: " + audioClip12.name);
+						MonoBehaviour.print("LOADED CONJUCTION ALTERNATIVE RESOURCE: " + audioClip.name);
 					}
-					ConjuctionsAlternative[audioClip12.name] = audioClip12;
+					ConjuctionsAlternative[audioClip.name] = audioClip;
 				}
 			}
 			FullyLoaded = true;
@@ -376,9 +374,8 @@ public class VOManager : MonoBehaviour
 		private void LoadSpecial(string name, string path)
 		{
 			List<AudioClip> list = new List<AudioClip>();
-			AudioClip[] array = LoadClipsFromPath(path);
-			AudioClip[] array2 = array;
-			foreach (AudioClip audioClip in array2)
+			AudioClip[] clips = LoadClipsFromPath(path);
+			foreach (AudioClip audioClip in clips)
 			{
 				if (GameSettings.Instance.ShowLoadResourceLogs)
 				{
@@ -398,25 +395,24 @@ public class VOManager : MonoBehaviour
 		/// </summary>
 		public void LoadScene(string path)
 		{
-			string text = string.Empty;
-			if ((bool)SceneController.Instance && SceneController.Instance.IsSceneOwnerInGame())
+			string prefix = string.Empty;
+			if (SceneController.Instance && SceneController.Instance.IsSceneOwnerInGame())
 			{
-				text = "Owner";
+				prefix = "Owner";
 			}
-			AudioClip[] array = LoadClipsFromPath(path + "/" + text + "Intro");
-			if ((bool)SceneController.Instance && SceneController.Instance.IsSceneOwnerInGame() && (array == null || array.Length <= 0))
+			AudioClip[] introClips = LoadClipsFromPath(path + "/" + prefix + "Intro");
+			if (SceneController.Instance && SceneController.Instance.IsSceneOwnerInGame() && (introClips == null || introClips.Length <= 0))
 			{
 				if (GameSettings.Instance.ShowOtherLogs)
 				{
-					Debug.LogError("There is no introAudioClips! " + path + "/" + text + "Intro. Reading standard clips...");
+					Debug.LogError("There is no introAudioClips! " + path + "/" + prefix + "Intro. Reading standard clips...");
 				}
 				// Clearing the prefix here also switches both outro folders to the standard set,
 				// keeping intro and outros consistent.
-				text = string.Empty;
-				array = LoadClipsFromPath(path + "/" + text + "Intro");
+				prefix = string.Empty;
+				introClips = LoadClipsFromPath(path + "/" + prefix + "Intro");
 			}
-			AudioClip[] array2 = array;
-			foreach (AudioClip audioClip in array2)
+			foreach (AudioClip audioClip in introClips)
 			{
 				if (GameSettings.Instance.ShowLoadResourceLogs)
 				{
@@ -426,25 +422,23 @@ public class VOManager : MonoBehaviour
 			}
 			// Outro/1 is loaded after Outro/0, so a clip name present in both ends up mapped to
 			// the Outro/1 clip.
-			AudioClip[] array3 = LoadClipsFromPath(path + "/" + text + "Outro/0");
-			AudioClip[] array4 = array3;
-			foreach (AudioClip audioClip2 in array4)
+			AudioClip[] outro0Clips = LoadClipsFromPath(path + "/" + prefix + "Outro/0");
+			foreach (AudioClip audioClip in outro0Clips)
 			{
 				if (GameSettings.Instance.ShowLoadResourceLogs)
 				{
-					MonoBehaviour.print("LOADED OUTRO 0 RESOURCE: " + audioClip2.name);
+					MonoBehaviour.print("LOADED OUTRO 0 RESOURCE: " + audioClip.name);
 				}
-				IntrosOutros[audioClip2.name] = audioClip2;
+				IntrosOutros[audioClip.name] = audioClip;
 			}
-			AudioClip[] array5 = LoadClipsFromPath(path + "/" + text + "Outro/1");
-			AudioClip[] array6 = array5;
-			foreach (AudioClip audioClip3 in array6)
+			AudioClip[] outro1Clips = LoadClipsFromPath(path + "/" + prefix + "Outro/1");
+			foreach (AudioClip audioClip in outro1Clips)
 			{
 				if (GameSettings.Instance.ShowLoadResourceLogs)
 				{
-					MonoBehaviour.print("LOADED OUTRO 1 RESOURCE: " + audioClip3.name);
+					MonoBehaviour.print("LOADED OUTRO 1 RESOURCE: " + audioClip.name);
 				}
-				IntrosOutros[audioClip3.name] = audioClip3;
+				IntrosOutros[audioClip.name] = audioClip;
 			}
 		}
 	}
@@ -523,9 +517,9 @@ public class VOManager : MonoBehaviour
 		}
 		if (VOTutorial.Count > 0)
 		{
-			foreach (string key2 in VOTutorial.Keys)
+			foreach (string key in VOTutorial.Keys)
 			{
-				VOTutorial[key2].UnloadAudioData();
+				VOTutorial[key].UnloadAudioData();
 			}
 			VOTutorial.Clear();
 		}
@@ -579,9 +573,9 @@ public class VOManager : MonoBehaviour
 		}
 		if (!VO4Gentelmen.ContainsKey(gentelmanId))
 		{
-			VO4Gentelman vO4Gentelman = new VO4Gentelman();
-			vO4Gentelman.LoadSpecials(GetGentelmanVoPath(gentelmanId) + "/Specials");
-			VO4Gentelmen.Add(gentelmanId, vO4Gentelman);
+			VO4Gentelman gentelmanVO = new VO4Gentelman();
+			gentelmanVO.LoadSpecials(GetGentelmanVoPath(gentelmanId) + "/Specials");
+			VO4Gentelmen.Add(gentelmanId, gentelmanVO);
 		}
 	}
 
@@ -597,7 +591,6 @@ public class VOManager : MonoBehaviour
 		}
 		if (VO4Gentelmen.TryGetValue(gentelmanId, out var value))
 		{
-			value = VO4Gentelmen[gentelmanId];
 			if (!value.FullyLoaded)
 			{
 				value.Load(GetGentelmanVoPath(gentelmanId) + "/Atoms");
@@ -647,15 +640,14 @@ public class VOManager : MonoBehaviour
 		}
 		if (VOTutorial.Count == 0)
 		{
-			UnityEngine.Object[] array = Resources.LoadAll("TUTORIAL");
-			UnityEngine.Object[] array2 = array;
-			foreach (UnityEngine.Object @object in array2)
+			UnityEngine.Object[] assets = Resources.LoadAll("TUTORIAL");
+			foreach (UnityEngine.Object asset in assets)
 			{
 				if (GameSettings.Instance.ShowLoadResourceLogs)
 				{
-					MonoBehaviour.print(string.Concat("LOADED INTRO RESOURCE: ", @object.name, " ", ((AudioClip)@object).length));
+					MonoBehaviour.print("LOADED INTRO RESOURCE: " + asset.name + " " + ((AudioClip)asset).length);
 				}
-				VOTutorial[@object.name] = (AudioClip)@object;
+				VOTutorial[asset.name] = (AudioClip)asset;
 			}
 		}
 		if (GameSettings.Instance.ShowLoadResourceLogs)
@@ -888,7 +880,6 @@ public class VOManager : MonoBehaviour
 			Debug.LogError("GetSpecialClip - VO4Gentelmen[id].Specials doesn't contain: " + clipName.ToUpper());
 			return null;
 		}
-		string gentelmanVoPath = GetGentelmanVoPath(gentelmanId);
 		List<AudioClip> list = VO4Gentelmen[gentelmanId].Specials[clipName.ToUpper()];
 		AudioClip result = null;
 		if (list.Count > 0)
