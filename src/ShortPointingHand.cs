@@ -17,8 +17,8 @@ public class ShortPointingHand : MonoBehaviour
     public float BounceInterval = 1.0f;             //  Animation of hand pointing to rextf, sec   
 
    
-    private int LeanTweanID = -1;
-    private int HideTweanID = -1;
+    private int LeanTweenID = -1;
+    private int HideTweenID = -1;
 
     public bool DoDestroy = false;
     public bool DoShow = false;
@@ -84,10 +84,10 @@ public class ShortPointingHand : MonoBehaviour
 
                 // The hand slides in from Screen.width to 0, then bounces between 0 and this
                 // object's width, each leg taking BounceInterval seconds.
-                LeanTweanID = LeanTween.moveX(MyHandImage.transform as RectTransform, 0.0f, BounceInterval
+                LeanTweenID = LeanTween.moveX(MyHandImage.transform as RectTransform, 0.0f, BounceInterval
             ).setEase(LeanTweenType.easeInOutSine).setOnComplete(() =>
             {
-                LeanTweanID = LeanTween.moveX(MyHandImage.transform as RectTransform, (transform as RectTransform).sizeDelta.x, BounceInterval
+                LeanTweenID = LeanTween.moveX(MyHandImage.transform as RectTransform, (transform as RectTransform).sizeDelta.x, BounceInterval
             ).setEase(LeanTweenType.easeInOutSine).setLoopPingPong().id;
             }).id;
 
@@ -123,10 +123,10 @@ public class ShortPointingHand : MonoBehaviour
         FlipX = flipX;
 
         // A slide-out still running is cancelled so its end cannot hide the hand again.
-        if (HideTweanID >= 0)
+        if (HideTweenID >= 0)
         {
-            LeanTween.cancel(HideTweanID);
-            HideTweanID = -1;
+            LeanTween.cancel(HideTweenID);
+            HideTweenID = -1;
             MyHandImage.gameObject.SetActive(false);
         }
 
@@ -134,10 +134,10 @@ public class ShortPointingHand : MonoBehaviour
         // once.
         if(!MyHandImage.gameObject.GetActive())
         {
-            if (LeanTweanID >= 0)
+            if (LeanTweenID >= 0)
             {
-                LeanTween.cancel(LeanTweanID);
-                LeanTweanID = -1;
+                LeanTween.cancel(LeanTweenID);
+                LeanTweenID = -1;
             }
 
             WasIni = false;
@@ -173,15 +173,15 @@ public class ShortPointingHand : MonoBehaviour
     /// </summary>
     public void HideHand()
     {
-        if (LeanTweanID >= 0)
+        if (LeanTweenID >= 0)
         {
-            LeanTween.cancel(LeanTweanID);
-            LeanTweanID = -1;
+            LeanTween.cancel(LeanTweenID);
+            LeanTweenID = -1;
 
-            HideTweanID = LeanTween.moveX(MyHandImage.transform as RectTransform, Screen.width, BounceInterval
+            HideTweenID = LeanTween.moveX(MyHandImage.transform as RectTransform, Screen.width, BounceInterval
         ).setEase(LeanTweenType.easeInOutSine).setOnComplete(() =>
         {
-            HideTweanID = -1;
+            HideTweenID = -1;
             MyHandImage.gameObject.SetActive(false);
         }).id;
         }
@@ -196,9 +196,9 @@ public class ShortPointingHand : MonoBehaviour
     /// </summary>
     public void DestroyHand()
     {
-        if (LeanTweanID >= 0)
+        if (LeanTweenID >= 0)
         {
-            LeanTween.cancel(LeanTweanID);
+            LeanTween.cancel(LeanTweenID);
             LeanTween.moveX(MyHandImage.transform as RectTransform, Screen.width, BounceInterval * 0.5f
         ).setEase(LeanTweenType.easeInOutSine).setOnComplete(() =>
         {
