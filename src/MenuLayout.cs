@@ -121,7 +121,7 @@ public class MenuLayout : MonoBehaviour
 			ghostRectTransform.sizeDelta = (object2spawn.transform as RectTransform).rect.size;
 		}
 
-		var ghostCanvasGroup = (CanvasGroup)null;
+		CanvasGroup ghostCanvasGroup = null;
 		var ghostCanvas = ghostObject.AddComponent<Canvas>();
 		if(ghostCanvas)
 		{
